@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -19,7 +20,8 @@ public sealed class Vpp : IDisposable
     static readonly string Data = Path.Combine(Dir, "data");
     static readonly string[] Files = { "vpp_msg.txt", "vpp_pref.txt", "vpp_last.txt" };
     static readonly Dictionary<string, string> Shipped = Files.ToDictionary(f => f, f => File.ReadAllText(Path.Combine(Dir, f)));
-    public readonly string Tracks = Path.Combine(Path.GetTempPath(), "vpp-" + Guid.NewGuid().ToString("N"));
+    // One folder for every test's tracks: the open dialog starts in the folder it was last left in.
+    public readonly string Tracks = Path.Combine(Path.GetTempPath(), "vpp-tracks");
     public b4p B;
     Form main;
     Thread thread;
@@ -27,9 +29,10 @@ public sealed class Vpp : IDisposable
 
     public Vpp(params string[] recent)
     {
+        if (Directory.Exists(Tracks)) Directory.Delete(Tracks, true);
         Directory.CreateDirectory(Tracks);
         foreach (var f in Files) File.WriteAllText(Path.Combine(Dir, f), Shipped[f]);
-        File.WriteAllLines(Path.Combine(Dir, "vpp_last.txt"), recent);
+        File.WriteAllLines(Last, recent);
     }
 
     // Copies a test track into the tracks folder under the given name.
@@ -39,6 +42,8 @@ public sealed class Vpp : IDisposable
         File.Copy(Path.Combine(Data, source), path);
         return path;
     }
+
+    public static string Last => Path.Combine(Dir, "vpp_last.txt");
 
     public Vpp Start()
     {
@@ -60,9 +65,25 @@ public sealed class Vpp : IDisposable
     }
 
     static IEnumerable<Form> Open() => Application.OpenForms.Cast<Form>().ToList();
-    static object Field(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+    static object Field(object o, string name)
+    {
+        var t = o.GetType();
+        while (t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null) t = t.BaseType;
+        return t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+    }
 
-    public T Ui<T>(Func<T> f) => (T)main.Invoke(f);
+    // Runs f on the program's thread once that thread is done with what it was handling, or waits in
+    // a dialog for the user. Mono also runs queued calls while it waits for a window to show or
+    // hide, in the middle of a sub: such a call does nothing and is queued again.
+    public T Ui<T>(Func<T> f)
+    {
+        for (;; Thread.Sleep(20))
+        {
+            var r = (Tuple<bool, T>)main.Invoke(new Func<Tuple<bool, T>>(() => new StackTrace().ToString().Contains("WaitForHwndMessage")
+                ? Tuple.Create(false, default(T)) : Tuple.Create(true, f())));
+            if (r.Item1) return r.Item2;
+        }
+    }
     public T Get<T>(string name) => Ui(() => (T)B.htControls[name]);
     public string Text(string name) => Ui(() => ((Control)B.htControls[name]).Text);
     public bool Enabled(string name) => Ui(() => ((Control)B.htControls[name]).Enabled);
@@ -107,10 +128,11 @@ public sealed class Vpp : IDisposable
 
     public void Dispose()
     {
-        if (thread != null && thread.IsAlive)
+        // Closes whatever is still open, message boxes and dialogs first, until the program ends.
+        for (int i = 0; thread != null && thread.IsAlive && i < 20; i++)
         {
-            main.BeginInvoke(new Action(main.Close));
-            Ended();
+            foreach (var f in Open()) try { f.BeginInvoke(new Action(f.Close)); } catch (InvalidOperationException) { }
+            Ended(0.5);
         }
         foreach (var f in Files) File.WriteAllText(Path.Combine(Dir, f), Shipped[f]);
         Directory.Delete(Tracks, true);
