@@ -50,8 +50,8 @@ public sealed class Vpp : IDisposable
         thread = new Thread(() => new b4p(new string[0])) { IsBackground = true };
         thread.SetApartmentState(ApartmentState.STA);
         thread.Start();
-        main = Wait(() => Open().FirstOrDefault(f => f.Text == "VPP"));
-        B = (b4p)main.Invoke(new Func<object>(() => Thread.GetData(Thread.GetNamedDataSlot("b4p"))));
+        main = Wait(() => Open().FirstOrDefault(f => f.Text == "VPP" && f.Visible));
+        B = Wait(() => (b4p)main.Invoke(new Func<object>(() => Thread.GetData(Thread.GetNamedDataSlot("b4p")))));
         return this;
     }
 
@@ -108,6 +108,7 @@ public sealed class Vpp : IDisposable
         answered.Add(box);
         string said = (string)Field(box, "msgbox_text");
         box.Invoke(new Action(((Button[])Field(box, "buttons")).First(b => b != null && b.Text == button).PerformClick));
+        Wait(() => !box.Modal);
         return said;
     }
 
@@ -121,7 +122,7 @@ public sealed class Vpp : IDisposable
             ((ComboBox)Field(dialog, "fileNameComboBox")).Text = path ?? "";
             ((Button)Field(dialog, path == null ? "cancelButton" : "openSaveButton")).PerformClick();
         }));
-        Wait(() => !form.Visible);
+        Wait(() => !form.Modal);
     }
 
     public bool Ended(double seconds = 10) => thread.Join(TimeSpan.FromSeconds(seconds));
