@@ -171,6 +171,7 @@ public class JobTests
             Assert.True(app.Visible("__main_btnlock1") && app.Visible("__main_btnlock2"));
             Assert.All(Locked, b => Assert.False(app.Enabled(b)));
             app.Click("__main_btnlock1");
+            Assert.False(app.Enabled("__main_btnopen"));
             app.Click("__main_btnlock2");
             Assert.All(Locked, b => Assert.True(app.Enabled(b)));
             Assert.False(app.Visible("__main_btnlock1") || app.Visible("__main_btnlock2"));

@@ -27,12 +27,11 @@ public sealed class Vpp : IDisposable
     Thread thread;
     readonly HashSet<Form> answered = new HashSet<Form>();
 
-    public Vpp(params string[] recent)
+    public Vpp()
     {
         if (Directory.Exists(Tracks)) Directory.Delete(Tracks, true);
         Directory.CreateDirectory(Tracks);
         foreach (var f in Files) File.WriteAllText(Path.Combine(Dir, f), Shipped[f]);
-        File.WriteAllLines(Last, recent);
     }
 
     // Copies a test track into the tracks folder under the given name.
