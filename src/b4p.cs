@@ -134,8 +134,9 @@ public class b4p {
 			// cPPC stays "true" when the prefix was absent or the platform is Windows CE, and
 			// becomes "false" only for a prefixed path on a desktop platform.
 			if(System.Environment.OSVersion.Platform!=PlatformID.WinCE){cPPC="false";}
+		}
 		// Mono on Linux gives "file:/dir": the five-character prefix goes, and it is a desktop.
-		}else if(b4pdir.StartsWith("file:/")){b4pdir=b4pdir.Remove(0,5);cPPC="false";}
+		else if(b4pdir.StartsWith("file:/")){b4pdir=b4pdir.Remove(0,5);cPPC="false";}
 		// Thread-local slots let helper libraries read these settings from the UI thread without a
 		// reference to this object.
 		Thread.SetData(Thread.GetNamedDataSlot("cPPC"),bool.Parse(cPPC));
