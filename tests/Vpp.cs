@@ -44,14 +44,13 @@ public sealed class Vpp : IDisposable
 
     public static string Last => Path.Combine(Dir, "vpp_last.txt");
 
-    public Vpp Start()
+    public void Start()
     {
         thread = new Thread(() => new b4p(new string[0])) { IsBackground = true };
         thread.SetApartmentState(ApartmentState.STA);
         thread.Start();
         main = Wait(() => Open().FirstOrDefault(f => f.Text == "VPP" && f.Visible));
         B = Wait(() => (b4p)main.Invoke(new Func<object>(() => Thread.GetData(Thread.GetNamedDataSlot("b4p")))));
-        return this;
     }
 
     public static T Wait<T>(Func<T> found, double seconds = 10)
@@ -89,7 +88,7 @@ public sealed class Vpp : IDisposable
     public bool Visible(string name) => Ui(() => ((Control)B.htControls[name]).Visible);
     public string[] Recent => Ui(() => (string[])((string[])Field(B, "var__main_recent")).Clone());
     public string[] Opc => Ui(() => (string[])((string[])Field(B, "var__main_opc")).Clone());
-    public double Seconds => Ui(() => Get<FMOD.FMOD>("__main_fmod").Position / double.Parse((string)Field(B, "var__main_nbps")));
+    public double Seconds => Ui(() => ((FMOD.FMOD)B.htControls["__main_fmod"]).Position / double.Parse((string)Field(B, "var__main_nbps")));
     public string Sub(string name, string arg) => Ui(() => ((b4p.del1)B.htSubs[name])(arg));
 
     // A tap: the button's own click, queued on the program's thread, since it may open a dialog.
@@ -131,7 +130,7 @@ public sealed class Vpp : IDisposable
         // Closes whatever is still open, message boxes and dialogs first, until the program ends.
         for (int i = 0; thread != null && thread.IsAlive && i < 20; i++)
         {
-            foreach (var f in Open()) try { f.BeginInvoke(new Action(f.Close)); } catch (InvalidOperationException) { }
+            foreach (var f in Wait(Open)) try { f.BeginInvoke(new Action(f.Close)); } catch (InvalidOperationException) { }
             Ended(0.5);
         }
         foreach (var f in Files) File.WriteAllText(Path.Combine(Dir, f), Shipped[f]);
