@@ -24,7 +24,7 @@ public class FMOD {
 	// Opens the track, reads its length and starts the clock at 0. The file is not held open, and
 	// "" only stops and releases the current track. A missing or undecodable file throws.
 	public void Play(string file){
-		Stop1();
+		clock.Reset();
 		Length1=0;LengthMs=0;position=0;
 		if(file==""){return;}
 		if(file.EndsWith(".ogg",StringComparison.OrdinalIgnoreCase)){
