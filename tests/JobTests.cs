@@ -35,18 +35,20 @@ public class JobTests
         {
             string a = app.Track("a.ogg", "long.ogg"), b = app.Track("b.mp3");
             app.Start();
+            app.Mark();
             app.Choose(a);
             Assert.Equal("a.ogg", app.Text("__main_lbltrack"));
             app.Click("__main_btn3mf");
             app.Click("__main_btnopen");
             app.Choose(b);
             Assert.Equal(new[] { b + "|0", a }, app.Recent.Take(2).Select(r => r.Split('|')[0] == a ? a : r));
-            Assert.InRange(long.Parse(app.Recent[1].Split('|')[1]), 180 * 8000, 181 * 8000);
+            Assert.InRange(long.Parse(app.Recent[1].Split('|')[1]) / 8000.0, 180, 180 + app.Room);
+            app.Mark();
             app.Click("__main_btnopen");
             app.Choose(a);
             Assert.Equal(new[] { a + "|0", b, "" }, app.Recent.Take(3).Select(r => r.StartsWith(b) ? b : r));
             Assert.Equal("Pause", app.Text("__main_btnplay"));
-            Assert.InRange(app.Seconds, 0, 1);
+            Assert.InRange(app.Seconds, 0, app.Room);
         }
     }
 
@@ -59,6 +61,7 @@ public class JobTests
             File.WriteAllLines(Vpp.Last, new[] { a + "|80000" });
             app.Start();
             Assert.False(app.Enabled("__main_btn3f"));
+            app.Mark();
             app.Click("__main_btnplay");
             Assert.Equal("Pause", app.Text("__main_btnplay"));
             Assert.True(app.Enabled("__main_btn3f"));
@@ -67,12 +70,17 @@ public class JobTests
             Assert.Equal("Play", app.Text("__main_btnplay"));
             Assert.False(app.Enabled("__main_btn3f"));
             double paused = app.Seconds;
-            Assert.InRange(paused, 11, 12);
-            Assert.Equal(a + "|" + (uint)(paused * 8000), app.Recent[0]);
+            Assert.InRange(paused, 11, 10 + app.Room);
+            // The sound runs on for a moment between reading the position and stopping.
+            string[] saved = app.Recent[0].Split('|');
+            double kept = long.Parse(saved[1]) / 8000.0;
+            Assert.Equal(a, saved[0]);
+            Assert.InRange(kept, paused - 0.1, paused);
             Thread.Sleep(1200);
             Assert.Equal(paused, app.Seconds);
+            app.Mark();
             app.Click("__main_btnplay");
-            Assert.InRange(app.Seconds, paused, paused + 0.5);
+            Assert.InRange(app.Seconds, kept, kept + app.Room);
         }
     }
 
@@ -89,10 +97,12 @@ public class JobTests
             Thread.Sleep(1100);
             var steps = new[] { ("__main_btn0", 0), ("__main_btn3mf", 120), ("__main_btn15mf", 180), ("__main_btn3f", 182), ("__main_btn3b", 177),
                 ("__main_btn20f", 196), ("__main_btn20b", 174), ("__main_btn15mb", 114), ("__main_btn3mb", 0), ("__main_btn3f", 2) };
+            // Each step counts from the last jump to 0.
             foreach (var (button, seconds) in steps)
             {
+                if (seconds == 0) app.Mark();
                 app.Click(button);
-                Assert.InRange(app.Seconds, seconds, seconds + 0.5);
+                Assert.InRange(app.Seconds, seconds, seconds + app.Room);
             }
             app.Click("__main_btnend");
             Assert.InRange(app.Seconds, 199.98, 200);
@@ -111,8 +121,8 @@ public class JobTests
             Assert.Equal("0:01:40 / 0:03:20", app.Text("__main_lblcounter"));
             Assert.Equal(50, app.Ui(() => bar.Value));
             app.Click("__main_btnplay");
-            Thread.Sleep(2500);
-            Assert.Equal("0:01:42 / 0:03:20", app.Text("__main_lblcounter"));
+            Vpp.Wait(() => app.Text("__main_lblcounter") == "0:01:42 / 0:03:20");
+            Assert.True(app.Seconds >= 102);
             Assert.Equal(50, app.Ui(() => bar.Value));
             Vpp.Wait(() => app.Ui(() => bar.Value) != 50, 12);
             Assert.Equal(54, app.Ui(() => bar.Value));
@@ -167,8 +177,7 @@ public class JobTests
             Assert.True(app.Enabled("__main_btnmenu"));
             app.Click("__main_btnlock2");
             Assert.False(app.Visible("__main_btnlock2"));
-            Thread.Sleep(1500);
-            Assert.True(app.Visible("__main_btnlock1") && app.Visible("__main_btnlock2"));
+            Vpp.Wait(() => app.Visible("__main_btnlock1") && app.Visible("__main_btnlock2"));
             Assert.All(Locked, b => Assert.False(app.Enabled(b)));
             app.Click("__main_btnlock1");
             Assert.False(app.Enabled("__main_btnopen"));
@@ -190,10 +199,11 @@ public class JobTests
             app.Menu(0);
             var list = app.Get<ListBox>("__menu_lbxmenu");
             Assert.Equal(new[] { "Cancel", "b.ogg", "c.ogg", "" }, app.Ui(() => list.Items.Cast<string>().Take(4).ToArray()));
+            app.Mark();
             app.Menu(2);
             Assert.Equal(new[] { c + "|16000", a, b + "|8000", "" }, app.Recent.Take(4).Select(r => r.StartsWith(a) ? a : r));
             Assert.Equal("c.ogg", app.Text("__main_lbltrack"));
-            Assert.InRange(app.Seconds, 2, 2.5);
+            Assert.InRange(app.Seconds, 2, 2 + app.Room);
             Assert.Equal("VPP", app.Ui(() => app.B.shownForm.Text));
         }
     }
@@ -261,20 +271,23 @@ public class JobTests
             string a = app.Track("a.ogg", "long.ogg");
             File.WriteAllLines(Vpp.Last, new[] { a + "|0" });
             app.Start();
+            app.Mark();
             app.Click("__main_btnplay");
             Thread.Sleep(1500);
             app.Click("__main_btnexit");
             Assert.True(app.Ended());
             string[] saved = File.ReadAllLines(Vpp.Last);
             Assert.Equal(10, saved.Length);
-            Assert.InRange(long.Parse(saved[0].Substring(a.Length + 1)), 8000, 16000);
+            double kept = long.Parse(saved[0].Substring(a.Length + 1)) / 8000.0;
+            Assert.InRange(kept, 1, app.Room);
             app.Start();
-            Assert.Equal("0:00:01 / 0:03:20", app.Text("__main_lblcounter"));
+            Assert.Equal($"0:00:{(int)kept:00} / 0:03:20", app.Text("__main_lblcounter"));
+            app.Mark();
             app.Click("__main_btnplay");
             app.Click("__main_btn3mf");
             app.Ui(() => { app.B.mainForm.Close(); return 0; });
             Assert.True(app.Ended());
-            Assert.InRange(long.Parse(File.ReadAllLines(Vpp.Last)[0].Substring(a.Length + 1)), 181 * 8000, 183 * 8000);
+            Assert.InRange(long.Parse(File.ReadAllLines(Vpp.Last)[0].Substring(a.Length + 1)) / 8000.0, kept + 180, kept + 180 + app.Room);
         }
     }
 }

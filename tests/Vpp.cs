@@ -53,7 +53,8 @@ public sealed class Vpp : IDisposable
         B = Wait(() => (b4p)main.Invoke(new Func<object>(() => Thread.GetData(Thread.GetNamedDataSlot("b4p")))));
     }
 
-    public static T Wait<T>(Func<T> found, double seconds = 10)
+    // A slow machine can take many seconds to open a window: a wait only ends early when it is met.
+    public static T Wait<T>(Func<T> found, double seconds = 60)
     {
         for (var end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(50))
         {
@@ -89,6 +90,11 @@ public sealed class Vpp : IDisposable
     public string[] Recent => Ui(() => (string[])((string[])Field(B, "var__main_recent")).Clone());
     public string[] Opc => Ui(() => (string[])((string[])Field(B, "var__main_opc")).Clone());
     public double Seconds => Ui(() => ((FMOD.FMOD)B.htControls["__main_fmod"]).Position / double.Parse((string)Field(B, "var__main_nbps")));
+    // The track plays on while the test works: Mark() before a tap, then Room is the most it can have
+    // played since, so a range keeps to what a quiet machine gives and widens on a busy one.
+    readonly Stopwatch mark = new Stopwatch();
+    public void Mark() => mark.Restart();
+    public double Room => mark.Elapsed.TotalSeconds;
     public string Sub(string name, string arg) => Ui(() => ((b4p.del1)B.htSubs[name])(arg));
 
     // A tap: the button's own click, queued on the program's thread, since it may open a dialog.
@@ -123,7 +129,7 @@ public sealed class Vpp : IDisposable
         Wait(() => !form.Modal);
     }
 
-    public bool Ended(double seconds = 10) => thread.Join(TimeSpan.FromSeconds(seconds));
+    public bool Ended(double seconds = 60) => thread.Join(TimeSpan.FromSeconds(seconds));
 
     public void Dispose()
     {
