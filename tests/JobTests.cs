@@ -10,6 +10,8 @@ public class JobTests
 {
     static readonly string[] Seek = { "__main_btn0", "__main_btnend", "__main_btn3f", "__main_btn3b", "__main_btn20f", "__main_btn20b", "__main_btn3mf", "__main_btn3mb", "__main_btn15mf", "__main_btn15mb" };
     static readonly string[] Locked = { "__main_btnopen", "__main_btnplay", "__main_btnvoldec", "__main_btnvolinc", "__main_btnlock", "__main_btnexit", "__main_btn3f" };
+    // The position of a "path|position" line in seconds of long.ogg, 8000 samples a second.
+    static double Kept(string line) => long.Parse(line.Split('|')[1]) / 8000.0;
 
     [Fact]
     public void StartResumesTheLastTrackPausedAtItsPosition()
@@ -42,7 +44,7 @@ public class JobTests
             app.Click("__main_btnopen");
             app.Choose(b);
             Assert.Equal(new[] { b + "|0", a }, app.Recent.Take(2).Select(r => r.Split('|')[0] == a ? a : r));
-            Assert.InRange(long.Parse(app.Recent[1].Split('|')[1]) / 8000.0, 180, 180 + app.Room);
+            Assert.InRange(Kept(app.Recent[1]), 180, 180 + app.Room);
             app.Mark();
             app.Click("__main_btnopen");
             app.Choose(a);
@@ -72,9 +74,9 @@ public class JobTests
             double paused = app.Seconds;
             Assert.InRange(paused, 11, 10 + app.Room);
             // The sound runs on for a moment between reading the position and stopping.
-            string[] saved = app.Recent[0].Split('|');
-            double kept = long.Parse(saved[1]) / 8000.0;
-            Assert.Equal(a, saved[0]);
+            string saved = app.Recent[0];
+            double kept = Kept(saved);
+            Assert.Equal(a, saved.Split('|')[0]);
             Assert.InRange(kept, paused - 0.1, paused);
             Thread.Sleep(1200);
             Assert.Equal(paused, app.Seconds);
@@ -278,7 +280,7 @@ public class JobTests
             Assert.True(app.Ended());
             string[] saved = File.ReadAllLines(Vpp.Last);
             Assert.Equal(10, saved.Length);
-            double kept = long.Parse(saved[0].Substring(a.Length + 1)) / 8000.0;
+            double kept = Kept(saved[0]);
             Assert.InRange(kept, 1, app.Room);
             app.Start();
             Assert.Equal($"0:00:{(int)kept:00} / 0:03:20", app.Text("__main_lblcounter"));
@@ -287,7 +289,7 @@ public class JobTests
             app.Click("__main_btn3mf");
             app.Ui(() => { app.B.mainForm.Close(); return 0; });
             Assert.True(app.Ended());
-            Assert.InRange(long.Parse(File.ReadAllLines(Vpp.Last)[0].Substring(a.Length + 1)) / 8000.0, kept + 180, kept + 180 + app.Room);
+            Assert.InRange(Kept(File.ReadAllLines(Vpp.Last)[0]), kept + 180, kept + 180 + app.Room);
         }
     }
 }
