@@ -730,7 +730,7 @@ var__main_playing=var__main_play;
 __main_buttonsenabled(var__main_playing);
 __main_timer1.Enabled=bool.Parse(var__main_playing.ToLower(cul));
 return "";
-}catch(Exception e){if (errortag>0){lastError=e;err_main_play_track=errortag; return __main_play_track(var__main_play);}
+}catch(Exception e){if (errortag>0){lastError=e;err_main_play_track=errortag;if (var__main_temp!="")__main_fmod.Volume=((int)double.Parse(var__main_temp,cul)); return __main_play_track(var__main_play);}
 ShowError(e,"_main_play_track");return "";}
 }
 /// <summary>
