@@ -9,7 +9,7 @@ using System.Windows.Forms;
 public class CEnhancedObject{
 	b4p b4p;
 	// From each object to the name it is registered under.
-	public Hashtable htShemotAzamim=new Hashtable();
+	public Hashtable htObjectNames=new Hashtable();
 	public CEnhancedObject(b4p b4p){this.b4p=b4p;}
 	public object GetControlStringOrRef(string module,string name){return b4p.htControls[("__"+module+"_"+name).ToLower(b4p.cul)];}
 	public void AddRunTimeEvent(object o,string name,string eventName,string subName){Bind(b4p,o,eventName,subName);}

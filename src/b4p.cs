@@ -511,33 +511,33 @@ string __main_app_start(){
 try{
 // The old instance is removed from the reverse name map before it is replaced, so the map keeps
 // one entry per live object.
-if (htControls["__main_hardware"]!=null)CEnhancedObject.htShemotAzamim.Remove(htControls["__main_hardware"]);
+if (htControls["__main_hardware"]!=null)CEnhancedObject.htObjectNames.Remove(htControls["__main_hardware"]);
 __main_hardware=new System.Hardware();
 htControls["__main_hardware"]=__main_hardware;
-CEnhancedObject.htShemotAzamim[__main_hardware]="__main_hardware";
+CEnhancedObject.htObjectNames[__main_hardware]="__main_hardware";
 // The form is shown before the input panel is disabled and before the progress bars are attached
 // to it.
 __main_frmvpp.show();
 __main_hardware.SIPEnabled=bool.Parse("false".ToLower(cul));
-if (htControls["__main_fmod"]!=null)CEnhancedObject.htShemotAzamim.Remove(htControls["__main_fmod"]);
+if (htControls["__main_fmod"]!=null)CEnhancedObject.htObjectNames.Remove(htControls["__main_fmod"]);
 __main_fmod=new FMOD.FMOD();
 htControls["__main_fmod"]=__main_fmod;
-CEnhancedObject.htShemotAzamim[__main_fmod]="__main_fmod";
-if (htControls["__main_filesex1"]!=null)CEnhancedObject.htShemotAzamim.Remove(htControls["__main_filesex1"]);
+CEnhancedObject.htObjectNames[__main_fmod]="__main_fmod";
+if (htControls["__main_filesex1"]!=null)CEnhancedObject.htObjectNames.Remove(htControls["__main_filesex1"]);
 __main_filesex1=new FilesEx.FilesEx();
 htControls["__main_filesex1"]=__main_filesex1;
-CEnhancedObject.htShemotAzamim[__main_filesex1]="__main_filesex1";
-if (htControls["__main_pbar"]!=null)CEnhancedObject.htShemotAzamim.Remove(htControls["__main_pbar"]);
+CEnhancedObject.htObjectNames[__main_filesex1]="__main_filesex1";
+if (htControls["__main_pbar"]!=null)CEnhancedObject.htObjectNames.Remove(htControls["__main_pbar"]);
 // The numbers are left, top, width and height in pixels on frmVpp.
 __main_pbar=new global::ProgressBar.ProgressBar((Control)CEnhancedObject.GetControlStringOrRef("main","frmVpp"),125,41,111,14);
 htControls["__main_pbar"]=__main_pbar;
-CEnhancedObject.htShemotAzamim[__main_pbar]="__main_pbar";
+CEnhancedObject.htObjectNames[__main_pbar]="__main_pbar";
 __main_pbar.Maximum=100;
 __main_pbar.Refresh();
-if (htControls["__main_volbar"]!=null)CEnhancedObject.htShemotAzamim.Remove(htControls["__main_volbar"]);
+if (htControls["__main_volbar"]!=null)CEnhancedObject.htObjectNames.Remove(htControls["__main_volbar"]);
 __main_volbar=new global::ProgressBar.ProgressBar((Control)CEnhancedObject.GetControlStringOrRef("main","frmVpp"),125,63,110,11);
 htControls["__main_volbar"]=__main_volbar;
-CEnhancedObject.htShemotAzamim[__main_volbar]="__main_volbar";
+CEnhancedObject.htObjectNames[__main_volbar]="__main_volbar";
 // Volume runs from 0 to 255, which matches setvolume's ±16 steps.
 __main_volbar.Maximum=255;
 __main_volbar.Value=(int)(double)__main_fmod.Volume;
@@ -2005,7 +2005,7 @@ htControls.Add("__main_timerlock",__main_timerlock);
 	public void CloseProgram(){
 		quitFlag=true;
 		shownForm=null;
-		if(CEnhancedObject.htShemotAzamim!=null){CEnhancedObject.htShemotAzamim.Clear();}
+		if(CEnhancedObject.htObjectNames!=null){CEnhancedObject.htObjectNames.Clear();}
 		foreach(System.Collections.DictionaryEntry de in htStreams){((IStream)de.Value).Close();}
 		htStreams.Clear();
 		object o;
