@@ -30,7 +30,7 @@ public class Other{
 		return list.Count;
 	}
 	// 0 orders text by case, 1 text ignoring case, 2 numbers.
-	public IComparer GetComparar(int n){
+	public IComparer GetComparer(int n){
 		switch(n){
 			case 1:return b4p.caseNotCompare;
 			case 2:return b4p.numbersCompare;

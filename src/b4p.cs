@@ -849,7 +849,7 @@ var__main_dirpath=System.IO.Path.GetDirectoryName(var__main_current[0]??"");
 // after.
 this.Other.FileSearch("__main_arlfiles",var__main_dirpath,"*.mp3").ToString(cul);
 var__main_file_mp3="";
-if (__main_arlfiles.Count>0){__main_arlfiles.Sort(this.Other.GetComparar(1));
+if (__main_arlfiles.Count>0){__main_arlfiles.Sort(this.Other.GetComparer(1));
 var__main_i=0;
 do
 {
@@ -865,7 +865,7 @@ var__main_i=var__main_i+1;
 }
 this.Other.FileSearch("__main_arlfiles",var__main_dirpath,"*.ogg").ToString(cul);
 var__main_file_ogg="";
-if (__main_arlfiles.Count>0){__main_arlfiles.Sort(this.Other.GetComparar(1));
+if (__main_arlfiles.Count>0){__main_arlfiles.Sort(this.Other.GetComparer(1));
 var__main_i=0;
 do
 {
