@@ -372,11 +372,11 @@ return "";
 /// </summary>
 string __menu_get_value(){
 try{
-__menu_lbxmenu.Enabled=bool.Parse("false".ToLower(cul));
-__menu_btnless.Visible=bool.Parse("true".ToLower(cul));
-__menu_btnmore.Visible=bool.Parse("true".ToLower(cul));
-__menu_btnok.Visible=bool.Parse("true".ToLower(cul));
-__menu_btnmult.Visible=bool.Parse("true".ToLower(cul));
+__menu_lbxmenu.Enabled=false;
+__menu_btnless.Visible=true;
+__menu_btnmore.Visible=true;
+__menu_btnok.Visible=true;
+__menu_btnmult.Visible=true;
 __menu_multdisplay();
 return "";
 }catch(Exception e){ShowError(e,"_menu_get_value");return "";}
@@ -433,11 +433,11 @@ return "";
 }
 string __menu_btnok_click(){
 try{
-__menu_btnless.Visible=bool.Parse("false".ToLower(cul));
-__menu_btnmore.Visible=bool.Parse("false".ToLower(cul));
-__menu_btnmult.Visible=bool.Parse("false".ToLower(cul));
-__menu_btnok.Visible=bool.Parse("false".ToLower(cul));
-__menu_lbxmenu.Enabled=bool.Parse("true".ToLower(cul));
+__menu_btnless.Visible=false;
+__menu_btnmore.Visible=false;
+__menu_btnmult.Visible=false;
+__menu_btnok.Visible=false;
+__menu_lbxmenu.Enabled=true;
 // The seek button captions are refreshed so they show the new step values.
 __main_name_buttons();
 return "";
@@ -518,7 +518,7 @@ CEnhancedObject.htObjectNames[__main_hardware]="__main_hardware";
 // The form is shown before the input panel is disabled and before the progress bars are attached
 // to it.
 __main_frmvpp.show();
-__main_hardware.SIPEnabled=bool.Parse("false".ToLower(cul));
+__main_hardware.SIPEnabled=false;
 if (htControls["__main_fmod"]!=null)CEnhancedObject.htObjectNames.Remove(htControls["__main_fmod"]);
 __main_fmod=new FMOD.FMOD();
 htControls["__main_fmod"]=__main_fmod;
@@ -923,7 +923,7 @@ __main_lblcounter.Text=__main_formattime(__main_fmod.Position.ToString(cul))+" /
 if (RCompareEqual(__main_fmod.Position.ToString(cul),var__main_length) && LCompareEqual(var__main_playing,"true")){
 // The timer is stopped before finish, which may show a dialog, so no more ticks arrive while it is
 // open.
-__main_timer1.Enabled=bool.Parse("false".ToLower(cul));
+__main_timer1.Enabled=false;
 var__main_playing="false";
 __main_finish();
 }
@@ -1099,7 +1099,7 @@ return "";
 string __main_btnexit_click(){
 try{
 // The timer is stopped before closing, so no tick runs against a form that is being closed.
-__main_timer1.Enabled=bool.Parse("false".ToLower(cul));
+__main_timer1.Enabled=false;
 __main_frmvpp.close();
 return "";
 }catch(Exception e){ShowError(e,"_main_btnexit_click");return "";}
@@ -1169,8 +1169,8 @@ return "";
 string __main_btnlock_click(){
 try{
 __main_buttonslock("false");
-__main_btnlock1.Visible=bool.Parse("true".ToLower(cul));
-__main_btnlock2.Visible=bool.Parse("true".ToLower(cul));
+__main_btnlock1.Visible=true;
+__main_btnlock2.Visible=true;
 var__main_lock1="false";
 var__main_lock2="false";
 return "";
@@ -1190,33 +1190,33 @@ string __main_btnlock1_click(){
 try{
 // The first tap starts the window, and timerlock_tick resets both buttons if the second tap is
 // late.
-__main_timerlock.Enabled=bool.Parse("true".ToLower(cul));
+__main_timerlock.Enabled=true;
 // Unlocking happens only when the other button was already tapped. The order of the two taps does
 // not matter.
 if ((var__main_lock2.ToLower(cul)==("true"))){
 __main_unlock();
 }
-__main_btnlock1.Visible=bool.Parse("false".ToLower(cul));
+__main_btnlock1.Visible=false;
 var__main_lock1="true";
 return "";
 }catch(Exception e){ShowError(e,"_main_btnlock1_click");return "";}
 }
 string __main_btnlock2_click(){
 try{
-__main_timerlock.Enabled=bool.Parse("true".ToLower(cul));
+__main_timerlock.Enabled=true;
 if ((var__main_lock1.ToLower(cul)==("true"))){
 __main_unlock();
 }
-__main_btnlock2.Visible=bool.Parse("false".ToLower(cul));
+__main_btnlock2.Visible=false;
 var__main_lock2="true";
 return "";
 }catch(Exception e){ShowError(e,"_main_btnlock2_click");return "";}
 }
 string __main_unlock(){
 try{
-__main_timerlock.Enabled=bool.Parse("false".ToLower(cul));
-__main_btnlock1.Visible=bool.Parse("false".ToLower(cul));
-__main_btnlock2.Visible=bool.Parse("false".ToLower(cul));
+__main_timerlock.Enabled=false;
+__main_btnlock1.Visible=false;
+__main_btnlock2.Visible=false;
 __main_buttonslock("true");
 return "";
 }catch(Exception e){ShowError(e,"_main_unlock");return "";}
@@ -1227,9 +1227,9 @@ return "";
 /// </summary>
 string __main_timerlock_tick(){
 try{
-__main_timerlock.Enabled=bool.Parse("false".ToLower(cul));
-__main_btnlock1.Visible=bool.Parse("true".ToLower(cul));
-__main_btnlock2.Visible=bool.Parse("true".ToLower(cul));
+__main_timerlock.Enabled=false;
+__main_btnlock1.Visible=true;
+__main_btnlock2.Visible=true;
 var__main_lock1="false";
 var__main_lock2="false";
 return "";
