@@ -453,13 +453,13 @@ try{
 var__menu_lf="\r\n\r\n";
 var__menu_tmp="\r\n  Voice Podcast Player"+var__menu_lf+"  Sam Porter"+var__menu_lf+"  http://podcast-player.example/vpplayer\r\n  vpplayer@podcast-player.example\r\n  sam.porter@mail.example"+var__menu_lf+"  FMOD Sound System\r\n  copyright ©\r\n  Firelight Technologies Pty Ltd.";
 // Controls made at run time are looked up by lowercase name in htControls.
-var__menu_that="_menu_frmmenu".ToLower(cul);
+var__menu_that="_menu_frmmenu";
 var__menu_lblabout=new Dbasic.EnhancedControls.CEnhancedLabel(this);
 var__menu_lblabout.name="_"+Dbasic.Other.FixRuntimeControlName("lblAbout","menu").ToLower(cul);
 var__menu_lblabout.Left=0;
 var__menu_lblabout.Top=0;
-var__menu_lblabout.Width=(int)(double)(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width);
-var__menu_lblabout.Height=(int)(double)((System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height-52*scaleY));
+var__menu_lblabout.Width=System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
+var__menu_lblabout.Height=(int)(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height-52*scaleY);
 var__menu_lblabout.Text=var__menu_tmp;
 var__menu_lblabout.BackColor=Color.FromArgb(-2830136);
 var__menu_lblabout.ForeColor=Color.Black;
@@ -469,12 +469,12 @@ var__menu_lblabout.ForeColor=Color.Black;
 htControls.Remove(var__menu_lblabout.name);
 htControls.Add(var__menu_lblabout.name,var__menu_lblabout);
 ((Dbasic.EnhancedControls.CEnhancedLabel)htControls["__menu_lblabout"]).BringToFront();
-var__menu_that="_menu_frmmenu".ToLower(cul);
+var__menu_that="_menu_frmmenu";
 var__menu_btnabout=new Dbasic.EnhancedControls.CEnhancedButton(this);
 var__menu_btnabout.name="_"+Dbasic.Other.FixRuntimeControlName("btnAbout","menu").ToLower(cul);
 var__menu_btnabout.Left=10;
-var__menu_btnabout.Top=(int)((((System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height-52*scaleY))/1)-60);
-var__menu_btnabout.Width=(int)(((System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width/1))-20);
+var__menu_btnabout.Top=(int)(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height-52*scaleY-60);
+var__menu_btnabout.Width=System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width-20;
 var__menu_btnabout.Height=50;
 var__menu_btnabout.Text="Exit";
 var__menu_btnabout.BackColor=Color.FromArgb(-2830136);
@@ -540,7 +540,7 @@ htControls["__main_volbar"]=__main_volbar;
 CEnhancedObject.htObjectNames[__main_volbar]="__main_volbar";
 // Volume runs from 0 to 255, which matches setvolume's ±16 steps.
 __main_volbar.Maximum=255;
-__main_volbar.Value=(int)(double)__main_fmod.Volume;
+__main_volbar.Value=__main_fmod.Volume;
 __main_volbar.Refresh();
 // init loads texts before options, and options before naming buttons, because the captions use
 // both. The recent list is loaded last.
@@ -716,12 +716,12 @@ __main_fmod.Position=((uint)(var__main_current[1]==null ? 0 : double.Parse(var__
 __main_timer1_tick();
 if (LCompareEqual(var__main_play,"true")) {
 __main_btnplay.Text=var__main_msg[1]??"";
-__main_btnplay.BackColor=Color.FromArgb((int)(double)(Color.FromArgb(255,0,255).ToArgb()));
+__main_btnplay.BackColor=Color.FromArgb(255,0,255);
 }
 else {
 __main_fmod.Stop1();
 __main_btnplay.Text=var__main_msg[0]??"";
-__main_btnplay.BackColor=Color.FromArgb((int)(double)(Color.FromArgb(0,255,0).ToArgb()));
+__main_btnplay.BackColor=Color.FromArgb(0,255,0);
 // The volume is restored only on the load-only path, where it was zeroed above.
 __main_fmod.Volume=((int)(var__main_temp=="" ? 0 : double.Parse(var__main_temp,cul)));
 }
@@ -745,7 +745,7 @@ if (var__main_playing.ToLower(cul)=="true"){
 var__main_recent[0]=(var__main_current[0]??"")+"|"+__main_fmod.Position.ToString(cul);
 __main_fmod.Stop1();
 __main_btnplay.Text=var__main_msg[0]??"";
-__main_btnplay.BackColor=Color.FromArgb((int)(double)(Color.FromArgb(0,255,0).ToArgb()));
+__main_btnplay.BackColor=Color.FromArgb(0,255,0);
 var__main_playing="false";
 }
 else{
@@ -847,7 +847,7 @@ try{
 var__main_dirpath=System.IO.Path.GetDirectoryName(var__main_current[0]??"");
 // FileSearch fills the list registered as "__main_arlfiles", which is why the list is read right
 // after.
-this.Other.FileSearch("__main_arlfiles",var__main_dirpath,"*.mp3").ToString(cul);
+this.Other.FileSearch("__main_arlfiles",var__main_dirpath,"*.mp3");
 var__main_file_mp3="";
 if (__main_arlfiles.Count>0){__main_arlfiles.Sort(this.Other.GetComparer(1));
 var__main_i=0;
@@ -863,7 +863,7 @@ var__main_i=var__main_i+1;
 } while (var__main_i<__main_arlfiles.Count && LCompareEqual(var__main_file_mp3,""));
 
 }
-this.Other.FileSearch("__main_arlfiles",var__main_dirpath,"*.ogg").ToString(cul);
+this.Other.FileSearch("__main_arlfiles",var__main_dirpath,"*.ogg");
 var__main_file_ogg="";
 if (__main_arlfiles.Count>0){__main_arlfiles.Sort(this.Other.GetComparer(1));
 var__main_i=0;
@@ -954,11 +954,11 @@ string var__main_mins="";
 string var__main_nro="";
 try{
 // The value is floored before the minute and second split, so part-seconds never round up.
-var__main_total_sec=System.Math.Floor((double)((var__main_n=="" ? 0 : double.Parse(var__main_n,cul))/(var__main_nbps=="" ? 0 : double.Parse(var__main_nbps,cul)))).ToString(cul);
+var__main_total_sec=System.Math.Floor((var__main_n=="" ? 0 : double.Parse(var__main_n,cul))/(var__main_nbps=="" ? 0 : double.Parse(var__main_nbps,cul))).ToString(cul);
 var__main_segs=((var__main_total_sec=="" ? 0 : double.Parse(var__main_total_sec,cul))%60).ToString(cul);
-var__main_total_min=System.Math.Floor((double)((var__main_total_sec=="" ? 0 : double.Parse(var__main_total_sec,cul))/60)).ToString(cul);
+var__main_total_min=System.Math.Floor((var__main_total_sec=="" ? 0 : double.Parse(var__main_total_sec,cul))/60).ToString(cul);
 var__main_mins=((var__main_total_min=="" ? 0 : double.Parse(var__main_total_min,cul))%60).ToString(cul);
-var__main_nro=System.Math.Floor((double)((var__main_total_min=="" ? 0 : double.Parse(var__main_total_min,cul))/60)).ToString(cul)+":"+((int)(var__main_mins=="" ? 0 : double.Parse(var__main_mins,cul))).ToString("d2",cul)+":"+((int)(var__main_segs=="" ? 0 : double.Parse(var__main_segs,cul))).ToString("d2",cul);
+var__main_nro=System.Math.Floor((var__main_total_min=="" ? 0 : double.Parse(var__main_total_min,cul))/60).ToString(cul)+":"+((int)(var__main_mins=="" ? 0 : double.Parse(var__main_mins,cul))).ToString("d2",cul)+":"+((int)(var__main_segs=="" ? 0 : double.Parse(var__main_segs,cul))).ToString("d2",cul);
 return (var__main_nro);
 }catch(Exception e){ShowError(e,"_main_formattime");return "";}
 }
@@ -1181,7 +1181,7 @@ try{
 // The volume moves by the given step. Example: 240 + 16 requests 256, and how FMOD handles values
 // outside 0 to 255 decides what volbar then shows.
 __main_fmod.Volume=((int)(__main_fmod.Volume+(var__main_i=="" ? 0 : double.Parse(var__main_i,cul))));
-__main_volbar.Value=(int)((int)(double)__main_fmod.Volume);
+__main_volbar.Value=__main_fmod.Volume;
 __main_volbar.Refresh();
 return "";
 }catch(Exception e){ShowError(e,"_main_setvolume");return "";}
@@ -1986,7 +1986,7 @@ htControls.Add("__main_timerlock",__main_timerlock);
 		//Stop timers while the message box is shown.
 		foreach(System.Collections.DictionaryEntry de in htControls){
 			o=de.Value;
-			if(o is System.Windows.Forms.Timer && (bool)((System.Windows.Forms.Timer)o).Enabled){
+			if(o is System.Windows.Forms.Timer && ((System.Windows.Forms.Timer)o).Enabled){
 				((System.Windows.Forms.Timer)o).Enabled=false;
 				alTimers.Add(o);
 			}
