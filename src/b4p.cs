@@ -416,9 +416,9 @@ string __menu_btnmult_click(){
 try{
 // The multiplier toggles between 1 and 5, and the button color shows which is active.
 if (LCompareEqual(var__menu_mult,"1")) {var__menu_mult="5";
-__menu_btnmult.BackColor=Color.FromArgb(-65536);}
+__menu_btnmult.BackColor=Color.Red;}
 else {var__menu_mult="1";
-__menu_btnmult.BackColor=Color.FromArgb(-256);}
+__menu_btnmult.BackColor=Color.Yellow;}
 
 __menu_multdisplay();
 return "";
@@ -716,12 +716,12 @@ __main_fmod.Position=((uint)(var__main_current[1]==null ? 0 : double.Parse(var__
 __main_timer1_tick();
 if (LCompareEqual(var__main_play,"true")) {
 __main_btnplay.Text=var__main_msg[1]??"";
-__main_btnplay.BackColor=Color.FromArgb(255,0,255);
+__main_btnplay.BackColor=Color.Magenta;
 }
 else {
 __main_fmod.Stop1();
 __main_btnplay.Text=var__main_msg[0]??"";
-__main_btnplay.BackColor=Color.FromArgb(0,255,0);
+__main_btnplay.BackColor=Color.Lime;
 // The volume is restored only on the load-only path, where it was zeroed above.
 __main_fmod.Volume=((int)(var__main_temp=="" ? 0 : double.Parse(var__main_temp,cul)));
 }
@@ -745,7 +745,7 @@ if (var__main_playing.ToLower(cul)=="true"){
 var__main_recent[0]=(var__main_current[0]??"")+"|"+__main_fmod.Position.ToString(cul);
 __main_fmod.Stop1();
 __main_btnplay.Text=var__main_msg[0]??"";
-__main_btnplay.BackColor=Color.FromArgb(0,255,0);
+__main_btnplay.BackColor=Color.Lime;
 var__main_playing="false";
 }
 else{
@@ -1436,7 +1436,7 @@ htSubs.Add("__menu_mymenu",new del0(__menu_mymenu));
 __menu_frmmenu=new Dbasic.EnhancedControls.CEnhancedForm(this);
 __menu_frmmenu.name="__menu_frmmenu";
 __menu_frmmenu.Text="Menu";
-__menu_frmmenu.BackColor=Color.FromArgb(-2894893);
+__menu_frmmenu.BackColor=Color.LightGray;
 __menu_frmmenu.graphics.FillRectangle(new System.Drawing.SolidBrush(__menu_frmmenu.BackColor),0,0,__menu_frmmenu.Width,__menu_frmmenu.Height);
 __menu_frmmenu.AddEvents();
 htControls.Add("__menu_frmmenu",__menu_frmmenu);
@@ -1449,7 +1449,7 @@ __menu_btnok.Top=215;
 __menu_btnok.Width=45;
 __menu_btnok.Height=50;
 __menu_btnok.Text="OK";
-__menu_btnok.BackColor=Color.FromArgb(-65536);
+__menu_btnok.BackColor=Color.Red;
 __menu_btnok.ForeColor=Color.FromArgb(-14474461);
 __menu_btnok.Enabled=true;
 __menu_btnok.Visible=false;
@@ -1466,7 +1466,7 @@ __menu_btnmult.Top=215;
 __menu_btnmult.Width=45;
 __menu_btnmult.Height=50;
 __menu_btnmult.Text="x5";
-__menu_btnmult.BackColor=Color.FromArgb(-256);
+__menu_btnmult.BackColor=Color.Yellow;
 __menu_btnmult.ForeColor=Color.FromArgb(-14474461);
 __menu_btnmult.Enabled=true;
 __menu_btnmult.Visible=false;
@@ -1484,7 +1484,7 @@ __menu_btnmore.Width=55;
 __menu_btnmore.Height=50;
 __menu_btnmore.Text="+";
 __menu_btnmore.BackColor=Color.FromArgb(-14800997);
-__menu_btnmore.ForeColor=Color.FromArgb(-1);
+__menu_btnmore.ForeColor=Color.White;
 __menu_btnmore.Enabled=true;
 __menu_btnmore.Visible=false;
 __menu_btnmore.Font=new System.Drawing.Font(__menu_btnmore.Font.Name,20,__menu_btnmore.Font.Style);
@@ -1501,7 +1501,7 @@ __menu_btnless.Width=55;
 __menu_btnless.Height=50;
 __menu_btnless.Text="-";
 __menu_btnless.BackColor=Color.FromArgb(-4801807);
-__menu_btnless.ForeColor=Color.FromArgb(-16777216);
+__menu_btnless.ForeColor=Color.Black;
 __menu_btnless.Enabled=true;
 __menu_btnless.Visible=false;
 __menu_btnless.Font=new System.Drawing.Font(__menu_btnless.Font.Name,20,__menu_btnless.Font.Style);
@@ -1535,7 +1535,7 @@ __menu_lbxmenu.AddEvents();
 __main_frmvpp=new Dbasic.EnhancedControls.CEnhancedForm(this);
 __main_frmvpp.name="__main_frmvpp";
 __main_frmvpp.Text="VPP";
-__main_frmvpp.BackColor=Color.FromArgb(-16777216);
+__main_frmvpp.BackColor=Color.Black;
 __main_frmvpp.graphics.FillRectangle(new System.Drawing.SolidBrush(__main_frmvpp.BackColor),0,0,__main_frmvpp.Width,__main_frmvpp.Height);
 __main_frmvpp.AddEvents();
 htControls.Add("__main_frmvpp",__main_frmvpp);
@@ -1549,7 +1549,7 @@ __main_lbltrack.Width=192;
 __main_lbltrack.Height=30;
 __main_lbltrack.Text=".";
 __main_lbltrack.BackColor=Color.FromArgb(-56);
-__main_lbltrack.ForeColor=Color.FromArgb(-16777216);
+__main_lbltrack.ForeColor=Color.Black;
 __main_lbltrack.MyEnabled=true;
 __main_lbltrack.Visible=true;
 __main_lbltrack.Transparent=false;
@@ -1566,7 +1566,7 @@ __main_btnend.Top=4;
 __main_btnend.Width=35;
 __main_btnend.Height=31;
 __main_btnend.Text=">|";
-__main_btnend.BackColor=Color.FromArgb(-65536);
+__main_btnend.BackColor=Color.Red;
 __main_btnend.ForeColor=Color.FromArgb(-14474461);
 __main_btnend.Enabled=true;
 __main_btnend.Visible=true;
@@ -1584,7 +1584,7 @@ __main_btnlock1.Top=75;
 __main_btnlock1.Width=66;
 __main_btnlock1.Height=50;
 __main_btnlock1.Text="Unlock";
-__main_btnlock1.BackColor=Color.FromArgb(-65536);
+__main_btnlock1.BackColor=Color.Red;
 __main_btnlock1.ForeColor=Color.FromArgb(-14474461);
 __main_btnlock1.Enabled=true;
 __main_btnlock1.Visible=false;
@@ -1620,7 +1620,7 @@ __main_btnlock2.Top=200;
 __main_btnlock2.Width=66;
 __main_btnlock2.Height=50;
 __main_btnlock2.Text="Unlock";
-__main_btnlock2.BackColor=Color.FromArgb(-65536);
+__main_btnlock2.BackColor=Color.Red;
 __main_btnlock2.ForeColor=Color.FromArgb(-14474461);
 __main_btnlock2.Enabled=true;
 __main_btnlock2.Visible=false;
@@ -1639,7 +1639,7 @@ __main_btnlock.Width=44;
 __main_btnlock.Height=47;
 __main_btnlock.Text="Lock";
 __main_btnlock.BackColor=Color.FromArgb(-10547883);
-__main_btnlock.ForeColor=Color.FromArgb(-1);
+__main_btnlock.ForeColor=Color.White;
 __main_btnlock.Enabled=true;
 __main_btnlock.Visible=true;
 __main_btnlock.Font=new System.Drawing.Font(__main_btnlock.Font.Name,9,__main_btnlock.Font.Style);
@@ -1657,7 +1657,7 @@ __main_btnvolinc.Width=55;
 __main_btnvolinc.Height=36;
 __main_btnvolinc.Text="+";
 __main_btnvolinc.BackColor=Color.FromArgb(-14800997);
-__main_btnvolinc.ForeColor=Color.FromArgb(-1);
+__main_btnvolinc.ForeColor=Color.White;
 __main_btnvolinc.Enabled=true;
 __main_btnvolinc.Visible=true;
 __main_btnvolinc.Font=new System.Drawing.Font(__main_btnvolinc.Font.Name,22,__main_btnvolinc.Font.Style);
@@ -1675,7 +1675,7 @@ __main_btnvoldec.Width=55;
 __main_btnvoldec.Height=36;
 __main_btnvoldec.Text="-";
 __main_btnvoldec.BackColor=Color.FromArgb(-4801807);
-__main_btnvoldec.ForeColor=Color.FromArgb(-16777216);
+__main_btnvoldec.ForeColor=Color.Black;
 __main_btnvoldec.Enabled=true;
 __main_btnvoldec.Visible=true;
 __main_btnvoldec.Font=new System.Drawing.Font(__main_btnvoldec.Font.Name,30,__main_btnvoldec.Font.Style);
@@ -1871,7 +1871,7 @@ __main_lblcounter.Top=42;
 __main_lblcounter.Width=108;
 __main_lblcounter.Height=20;
 __main_lblcounter.Text="00:00:00 / 00:00:00";
-__main_lblcounter.BackColor=Color.FromArgb(-16777216);
+__main_lblcounter.BackColor=Color.Black;
 __main_lblcounter.ForeColor=Color.FromArgb(-13504497);
 __main_lblcounter.MyEnabled=true;
 __main_lblcounter.Visible=true;
