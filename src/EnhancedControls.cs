@@ -82,7 +82,6 @@ public class CEnhancedLabel:Label{
 	public string name;
 	public CEnhancedLabel(b4p b4p){}
 	public string propName{get{return name;}}
-	public bool MyEnabled{get{return Enabled;}set{Enabled=value;}}
 	public bool Transparent{set{if(value){BackColor=Color.Transparent;}}}
 }
 
