@@ -728,7 +728,7 @@ __main_fmod.Volume=((int)(var__main_temp=="" ? 0 : double.Parse(var__main_temp,c
 var__main_playing=var__main_play;
 // The seek buttons are enabled only while playing.
 __main_buttonsenabled(var__main_playing);
-__main_timer1.Enabled=bool.Parse(var__main_playing.ToLower(cul));
+__main_timer1.Enabled=bool.Parse(var__main_playing);
 return "";
 }catch(Exception e){if (errortag>0){lastError=e;err_main_play_track=errortag;if (var__main_temp!="")__main_fmod.Volume=((int)double.Parse(var__main_temp,cul)); return __main_play_track(var__main_play);}
 ShowError(e,"_main_play_track");return "";}
@@ -754,7 +754,7 @@ __main_play_track("true");
 __main_btnplay.Text=var__main_msg[1]??"";
 }
 __main_buttonsenabled(var__main_playing);
-__main_timer1.Enabled=bool.Parse(var__main_playing.ToLower(cul));
+__main_timer1.Enabled=bool.Parse(var__main_playing);
 return "";
 }catch(Exception e){ShowError(e,"_main_btnplay_click");return "";}
 }
@@ -967,16 +967,16 @@ return (var__main_nro);
 /// </summary>
 string __main_buttonsenabled(string var__main_yn){
 try{
-__main_btn0.Enabled=bool.Parse(var__main_yn.ToLower(cul));
-__main_btnend.Enabled=bool.Parse(var__main_yn.ToLower(cul));
-__main_btn3f.Enabled=bool.Parse(var__main_yn.ToLower(cul));
-__main_btn3b.Enabled=bool.Parse(var__main_yn.ToLower(cul));
-__main_btn20f.Enabled=bool.Parse(var__main_yn.ToLower(cul));
-__main_btn20b.Enabled=bool.Parse(var__main_yn.ToLower(cul));
-__main_btn3mb.Enabled=bool.Parse(var__main_yn.ToLower(cul));
-__main_btn3mf.Enabled=bool.Parse(var__main_yn.ToLower(cul));
-__main_btn15mb.Enabled=bool.Parse(var__main_yn.ToLower(cul));
-__main_btn15mf.Enabled=bool.Parse(var__main_yn.ToLower(cul));
+__main_btn0.Enabled=bool.Parse(var__main_yn);
+__main_btnend.Enabled=bool.Parse(var__main_yn);
+__main_btn3f.Enabled=bool.Parse(var__main_yn);
+__main_btn3b.Enabled=bool.Parse(var__main_yn);
+__main_btn20f.Enabled=bool.Parse(var__main_yn);
+__main_btn20b.Enabled=bool.Parse(var__main_yn);
+__main_btn3mb.Enabled=bool.Parse(var__main_yn);
+__main_btn3mf.Enabled=bool.Parse(var__main_yn);
+__main_btn15mb.Enabled=bool.Parse(var__main_yn);
+__main_btn15mf.Enabled=bool.Parse(var__main_yn);
 return "";
 }catch(Exception e){ShowError(e,"_main_buttonsenabled");return "";}
 }
@@ -986,12 +986,12 @@ return "";
 string __main_buttonslock(string var__main_yn){
 try{
 __main_buttonsenabled(var__main_yn);
-__main_btnopen.Enabled=bool.Parse(var__main_yn.ToLower(cul));
-__main_btnvoldec.Enabled=bool.Parse(var__main_yn.ToLower(cul));
-__main_btnvolinc.Enabled=bool.Parse(var__main_yn.ToLower(cul));
-__main_btnplay.Enabled=bool.Parse(var__main_yn.ToLower(cul));
-__main_btnlock.Enabled=bool.Parse(var__main_yn.ToLower(cul));
-__main_btnexit.Enabled=bool.Parse(var__main_yn.ToLower(cul));
+__main_btnopen.Enabled=bool.Parse(var__main_yn);
+__main_btnvoldec.Enabled=bool.Parse(var__main_yn);
+__main_btnvolinc.Enabled=bool.Parse(var__main_yn);
+__main_btnplay.Enabled=bool.Parse(var__main_yn);
+__main_btnlock.Enabled=bool.Parse(var__main_yn);
+__main_btnexit.Enabled=bool.Parse(var__main_yn);
 return "";
 }catch(Exception e){ShowError(e,"_main_buttonslock");return "";}
 }
