@@ -341,7 +341,7 @@ __menu_lbxmenu.Font=new Font(__menu_lbxmenu.Font.Name,14,__menu_lbxmenu.Font.Sty
 __menu_lbxmenu.Items.Add("Cancel");
 // All nine slots are added, even empty ones, to keep the index-to-slot mapping one-to-one.
 for(int var__menu_i=1;var__menu_i<=9;var__menu_i++){
-var__main_recent_aux=(var__main_recent[var__menu_i]??"").Split(("|").ToCharArray());
+var__main_recent_aux=(var__main_recent[var__menu_i]??"").Split('|');
 __menu_lbxmenu.Items.Add(System.IO.Path.GetFileName(var__main_recent_aux[0]??""));
 }
 __menu_lbxmenu.Refresh();
@@ -622,7 +622,7 @@ try{
 var__main_i=0;
 while (var__main_i<10){
 if (!LCompareEqual(var__main_recent[var__main_i]??"","")){
-var__main_recent_aux=(var__main_recent[var__main_i]??"").Split(("|").ToCharArray());
+var__main_recent_aux=(var__main_recent[var__main_i]??"").Split('|');
 // The index advances only when the entry is kept. After a removal the same index is checked again,
 // because a new entry has moved into it.
 if(System.IO.File.Exists(System.IO.Path.Combine(b4pdir,var__main_recent_aux[0]??""))){
@@ -657,7 +657,7 @@ if (__main_opendialog1.ShowDialog()!=DialogResult.Cancel){
 var__main_position=9;
 var__main_i=0;
 while (var__main_i<10){
-var__main_recent_aux=(var__main_recent[var__main_i]??"").Split(("|").ToCharArray());
+var__main_recent_aux=(var__main_recent[var__main_i]??"").Split('|');
 // A file already in the list is moved to the front instead of appearing twice. Its old position is
 // dropped.
 if(RCompareEqual(__main_opendialog1.FileName,var__main_recent_aux[0]??"")){
@@ -695,7 +695,7 @@ if (!(var__main_play.ToLower(cul)=="true")) {
 var__main_temp=__main_fmod.Volume.ToString(cul);
 __main_fmod.Volume=0;
 }
-var__main_current=(var__main_recent[0]??"").Split(("|").ToCharArray());
+var__main_current=(var__main_recent[0]??"").Split('|');
 __main_fmod.Play(var__main_current[0]??"");
 var__main_track=System.IO.Path.GetFileName(var__main_current[0]??"");
 __main_lbltrack.Text=var__main_track;
